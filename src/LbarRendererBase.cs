@@ -72,12 +72,12 @@ namespace Infragistics.WebUI.UltraWebListbar
             // off the selected look.
             if ( grp.ItemSelectionStyle == ItemSelectionStyle.NotSet )
             {
-                useSelectedStyle = ( rp.UltraWebListbar.ItemSelectionStyle != ItemSelectionStyle.None );
+                useSelectedStyle = ( rp.UltraWebListbar.ItemSelectionStyle != ItemSelectionStyle.IconOnlySelection );
 
             }
             else
             {
-                useSelectedStyle = ( rp.Groups[ ind ].ItemSelectionStyle != ItemSelectionStyle.None );
+                useSelectedStyle = ( rp.Groups[ ind ].ItemSelectionStyle != ItemSelectionStyle.IconOnlySelection );
             }
 
             // The icon style follows the same rule: the group value applies unless it is NotSet,

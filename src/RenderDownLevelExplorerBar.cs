@@ -326,9 +326,9 @@ namespace Infragistics.WebUI.UltraWebListbar
 			target = item.TargetFrame;
 
 			if (rp.Groups[ind].ItemSelectionStyle == ItemSelectionStyle.NotSet) {
-				useDefaultSelectionStyle = rp.UltraWebListbar.ItemSelectionStyle == ItemSelectionStyle.Default;
+				useDefaultSelectionStyle = rp.UltraWebListbar.ItemSelectionStyle == ItemSelectionStyle.FullRowSelection;
 			} else {
-				useDefaultSelectionStyle = rp.Groups[ind].ItemSelectionStyle == ItemSelectionStyle.Default;
+				useDefaultSelectionStyle = rp.Groups[ind].ItemSelectionStyle == ItemSelectionStyle.FullRowSelection;
 			}
 
 			if (rp.Groups[ind].ItemIconStyle == ItemIconStyle.NotSet) {

@@ -504,9 +504,9 @@ namespace Infragistics.WebUI.UltraWebListbar
 			string targetFrame = item.TargetFrame;
 
 			if (rp.Groups[ind].ItemSelectionStyle == ItemSelectionStyle.NotSet)
-				doNotShowSelection = (rp.UltraWebListbar.ItemSelectionStyle == ItemSelectionStyle.None ? true : false);
+				doNotShowSelection = (rp.UltraWebListbar.ItemSelectionStyle == ItemSelectionStyle.IconOnlySelection ? true : false);
 			else
-				doNotShowSelection = (rp.Groups[ind].ItemSelectionStyle == ItemSelectionStyle.None ? true : false);
+				doNotShowSelection = (rp.Groups[ind].ItemSelectionStyle == ItemSelectionStyle.IconOnlySelection ? true : false);
 
 			if(rp.Groups[ind].ItemIconStyle == ItemIconStyle.NotSet)
 				smallIcon = (rp.UltraWebListbar.ItemIconStyle == ItemIconStyle.Small ? true : false);

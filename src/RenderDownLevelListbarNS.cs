@@ -264,7 +264,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 			// Items are considered selectable when they do not have a target frame.
 			if ( rp.Groups[ ind ].ItemSelectionStyle == ItemSelectionStyle.NotSet ?
-				rp.UltraWebListbar.ItemSelectionStyle == ItemSelectionStyle.Redirect : rp.Groups[ ind ].ItemSelectionStyle == ItemSelectionStyle.Redirect )
+				rp.UltraWebListbar.ItemSelectionStyle == ItemSelectionStyle.IconOnlySelection : rp.Groups[ ind ].ItemSelectionStyle == ItemSelectionStyle.IconOnlySelection )
 				isSelectable = false;
 			else
 				isSelectable = true; 

@@ -36,7 +36,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			iw( "</script>" + newLine );
 
 			StringBuilder sb = new StringBuilder();
-			if( this.rp.KeepInView == false )
+			if( this.rp.KeepInView == KeepInView.AutoScroll )
 			{
 				sb.Append( "<script Language=\"javascript\" src=\"" + this.JavaScriptDirectory + "ig_weblistbarASC.js" + "\">\r\n"	);
 				sb.Append( "</script>\r\n" );
@@ -62,13 +62,13 @@ namespace Infragistics.WebUI.UltraWebListbar
 			outdent();
 
 			//Add some js to ensure floating behaviors
-			if( !this.rp.AllowGroupMoving )
+			if( this.rp.AllowGroupMoving == AllowGroupMoving.GroupSwapping )
 			{
 				if( this.rp.Browser != "Netscape" || this.rp.BrowserVersion != 6 )
 					iwl( "document.onmousemove=iglbar_MoveGroup;" );
 			}
 
-			if( this.rp.KeepInView == false )
+			if( this.rp.KeepInView == KeepInView.AutoScroll )
 				iwl( "window.onscroll=ig_initScroll;" );
 
 			iw( "--> " + newLine + "</script>" + newLine );
@@ -83,7 +83,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			w( rp.Groups[rp.SelectedGroup].Items.index(rp.SelectedItem) + "," );//currently selected item
 			w( ((int)rp.ViewType).ToString() + "," );//view type
 			w( (rp.UltraWebListbar.Enabled ? "true":"false") + "," );//enabled
-			w( ((!rp.AllowGroupMoving && (rp.Browser != "Netscape" || rp.BrowserVersion != 6) ) ? "1" : "0")  + "," );//allow_group_moving
+			w( ((rp.AllowGroupMoving == AllowGroupMoving.GroupSwapping && (rp.Browser != "Netscape" || rp.BrowserVersion != 6) ) ? "1" : "0")  + "," );//allow_group_moving
 			w( ((int)rp.HeaderClickAction).ToString() + "," );//click_action_global
 			w( (rp.Browser != "Netscape" || rp.BrowserVersion != 6 ? ((int)rp.GroupExpandEffect).ToString() : 1.ToString()) );//group_expand_effect
 			wl( "];" );
@@ -319,7 +319,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 				+ " width=\"100%\""
 				);
 
-			if( !rp.AllowGroupMoving )
+			if( rp.AllowGroupMoving == AllowGroupMoving.GroupSwapping )
 			{
 				if ( rp.Browser != "Netscape" || rp.BrowserVersion != 6 )
 					w(" onmousedown=\"javascript:iglbar_pickupGroup(event,this)\" " );
@@ -465,7 +465,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			}
 			else if( group.Template != null && group.templateGroup != null )
 			{
-				group.templateGroup.RenderControl( writer );
+				group.templateGroup.RenderControl( o );
 			}
 			else
 			{

@@ -51,7 +51,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			iw("</script>" + newLine);
 
 			StringBuilder code = new StringBuilder();
-			if ( rp.KeepInView == Infragistics.WebUI.UltraWebListbar.KeepInView.None )
+			if ( rp.KeepInView == Infragistics.WebUI.UltraWebListbar.KeepInView.AutoScroll )
 			{
 				code.Append("<script Language=\"javascript\" src=\""  + JavaScriptDirectory + "ig_weblistbarASC.js\">\r\n");
 				code.Append("</script>\r\n");
@@ -79,7 +79,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			iwl("var " + LBarID + "_obj=null;");
 			iwl(LBarID + "_obj=iglbar_getListbarById(\"" + LBarID + "\");");
 
-			if ( rp.KeepInView == Infragistics.WebUI.UltraWebListbar.KeepInView.None )
+			if ( rp.KeepInView == Infragistics.WebUI.UltraWebListbar.KeepInView.AutoScroll )
 				iwl("window.onscroll=ig_initScroll;"); 
 			
 			outdent();
@@ -97,7 +97,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			
 			w(((int)rp.ViewType).ToString() + ",");	
 			w((rp.UltraWebListbar.Enabled ?  "true" : "false") + ",");		
-			w((  rp.AllowGroupMoving == AllowGroupMove.None ? "true" : "false")  + ",");	
+			w((  rp.AllowGroupMoving == AllowGroupMoving.GroupSwapping ? "true" : "false")  + ",");	
 			wl("];");
 		}
 		

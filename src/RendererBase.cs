@@ -4,6 +4,7 @@ using System.Text;
 using System.Web.UI.WebControls;
 
 using Infragistics.WebUI.Shared;
+using Style = Infragistics.WebUI.Shared.Style;
 
 namespace Infragistics.WebUI.UltraWebListbar
 {

@@ -807,7 +807,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			set 
 			{
 				// If they specify not set, then keep the old value.
-				rp.ItemIconStyle = ( value != ItemIconStyle.Default ) ? value : rp.ItemIconStyle;
+				rp.ItemIconStyle = ( value != ItemIconStyle.NotSet ) ? value : rp.ItemIconStyle;
 			}
 		}
 

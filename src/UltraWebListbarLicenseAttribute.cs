@@ -9,7 +9,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 	/// Internal assembly-level license attribute that lists the products
 	/// the UltraWebListbar assembly is licensed with.
 	/// </summary>
-	[AttributeUsage( AttributeTargets.Assembly )]
+	[AttributeUsage( AttributeTargets.Assembly | AttributeTargets.Class )]
 	internal sealed class UltraWebListbarLicenseAttribute : UltraLicenseAttributeBase
 	{
         static Infragistics.WebUI.Shared.UltraProductInfoBase[] products;

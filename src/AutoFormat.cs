@@ -1,0 +1,67 @@
+using System;
+using System.Windows.Forms;
+
+namespace Infragistics.WebUI.UltraWebListbar.Design
+{
+	/// <summary>
+	/// The Style Presets dialog: lists the presets the listbar has and applies the chosen one on OK.
+	/// </summary>
+	public class AutoFormat : Form
+	{
+		private ListBox presets = new ListBox();
+		private UltraWebListbar listbar;
+
+		public AutoFormat()
+		{
+			Text = "Style Presets";
+			presets.Dock = DockStyle.Fill;
+			presets.Items.AddRange(Enum.GetNames(typeof(ViewType)));
+			presets.SelectedIndex = 0;
+
+			Button ok = new Button();
+			ok.Text = "OK";
+			ok.DialogResult = DialogResult.OK;
+			ok.Click += new EventHandler(OnOkClick);
+			Button cancel = new Button();
+			cancel.Text = "Cancel";
+			cancel.DialogResult = DialogResult.Cancel;
+
+			FlowLayoutPanel buttons = new FlowLayoutPanel();
+			buttons.Dock = DockStyle.Bottom;
+			buttons.AutoSize = true;
+			buttons.Controls.Add(ok);
+			buttons.Controls.Add(cancel);
+
+			Controls.Add(presets);
+			Controls.Add(buttons);
+			AcceptButton = ok;
+			CancelButton = cancel;
+		}
+
+		/// <summary>
+		/// The listbar the chosen preset is applied to; the list starts at its current view.
+		/// </summary>
+		public UltraWebListbar UltraWebListbar
+		{
+			get { return listbar; }
+			set
+			{
+				listbar = value;
+				presets.SelectedItem = listbar.ViewType.ToString();
+			}
+		}
+
+		/// <summary>
+		/// Applies the chosen preset: its view and the default styles of that view.
+		/// </summary>
+		private void OnOkClick(object sender, EventArgs e)
+		{
+			ViewType view = (ViewType)Enum.Parse(typeof(ViewType), (string)presets.SelectedItem);
+			listbar.ViewType = view;
+			if (view == ViewType.ExplorerBar)
+				listbar.SetDefaultExplorerBarStyles();
+			else
+				listbar.SetDefaultListbarStyles();
+		}
+	}
+}
