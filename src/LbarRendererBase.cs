@@ -42,8 +42,18 @@ namespace Infragistics.WebUI.UltraWebListbar
             LBarID = rp.UltraWebListbar.ID;
        }
        
+        /// <summary>
+        /// Writes the trial notice once per control and rendering while the control holds a trial
+        /// licence.
+        /// </summary>
         internal void ShowTrial()
         {
+            UltraLicense license = ((IUltraLicensedComponent)rp.UltraWebListbar).License;
+            if ( rp.UltraWebListbar.TrialShown || ( license != null && !license.IsTrial ) )
+                return;
+
+            rp.UltraWebListbar.TrialShown = true;
+            iwl( "<div style=\"font-family:Verdana;font-size:8pt;\">UltraWebListbar - trial version</div>" );
         }
 
         /// <summary>
@@ -941,7 +951,7 @@ namespace Infragistics.WebUI.UltraWebListbar
             postBackGroup = rp.UltraWebListbar.PostBackGroup;
             postBackItem = rp.UltraWebListbar.PostBackItem;
 
-            RenderSpecificJavaScript();
+            rp.UltraWebListbar.TrialShown = false;
 
             RenderSpecificJavaScript();
 

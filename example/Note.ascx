@@ -1,0 +1,2 @@
+<%@ Control Language="C#" %>
+<div>A user control group. <asp:TextBox ID="Remark" runat="server" /></div>

@@ -1,0 +1,36 @@
+// Helpers for the tests that run against the example site served by example/start.
+export const base = (process.env.LISTBAR_URL || 'http://127.0.0.1:8080') + '/Default.aspx';
+
+// The page as a visitor's browser first gets it.
+export async function get(query = '')
+{
+	const response = await fetch(base + query);
+	return response.text();
+}
+
+// Posts the page's form back as a browser does: every hidden field, plus the given fields.
+export async function postBack(html, query, fields)
+{
+	const form = new URLSearchParams();
+	for (const [, name, value] of html.matchAll(/<input type="hidden" name="([^"]*)" id="[^"]*" value="([^"]*)"/g))
+		form.set(name, value);
+	for (const [name, value] of Object.entries(fields))
+		form.set(name, value);
+	const response = await fetch(base + query, { method: 'POST', body: form });
+	const text = await response.text();
+	if (response.status !== 200)
+		throw new Error('postback failed: ' + response.status + ' ' + text.replace(/<[^>]*>/g, '').slice(0, 2000));
+	return text;
+}
+
+// The events the page's handlers wrote.
+export function events(html)
+{
+	return (html.match(/<span id="Events">(.*?)<\/span>/) || [, ''])[1].split('<br>').filter(Boolean);
+}
+
+// The up-level listbar's props array: [barWidth, selectedGroup, selectedItem, ...].
+export function props(html)
+{
+	return html.match(/LB_propsArray=\[([^\]]*)\]/)[1].split(',');
+}

@@ -1,0 +1,70 @@
+// Server-side jobs through the running example site: postback events, hidden-field actions, view state,
+// templates and user controls, the ordinary button and the trial notice.
+import { test } from 'node:test';
+import assert from 'node:assert/strict';
+import { get, postBack, events, props } from './host.mjs';
+
+const up = '?target=UpLevel';
+const explorer = '?target=UpLevel&view=ExplorerBar';
+const hidden = (...entries) => ({ LB_hidden: entries.map(e => e.join('\x02')).join('\x01') });
+const event = (argument) => ({ __EVENTTARGET: 'LB', __EVENTARGUMENT: argument });
+
+test('postbacks raise the server events and change the selection', async () =>
+{
+	const page = await get(up);
+	let html = await postBack(page, up, event('LB_Group_2:GroupSelected'));
+	assert.deepEqual(events(html), ['GroupClicked: Tasks']);
+	assert.deepEqual(props(html).slice(1, 3), ['2', '-1']);
+
+	html = await postBack(page, up, event('LB_2_Item_1:ItemSelected'));
+	assert.deepEqual(events(html), ['ItemClicked: Later']);
+	assert.deepEqual(props(html).slice(1, 3), ['2', '1']);
+});
+
+test('expand and collapse postbacks raise their events and change Expanded', async () =>
+{
+	const page = await get(explorer);
+	let html = await postBack(page, explorer, event('LB_Group_1:GroupCollapsed'));
+	assert.deepEqual(events(html), ['GroupCollapsed: Notes']);
+	assert.match(html, /<tr style="display:none;" id="LB_Group_1_items"/);
+
+	html = await postBack(html, explorer, event('LB_Group_1:GroupExpanded'));
+	assert.deepEqual(events(html), ['GroupExpanded: Notes']);
+	assert.doesNotMatch(html, /<tr style="display:none;" id="LB_Group_1_items"/);
+});
+
+test('hidden-field actions apply and survive later postbacks', async () =>
+{
+	let html = await postBack(await get(explorer), explorer, hidden(
+		['SelectGroup', 'LB_Group_2'], ['SelectItem', 'LB_2_Item_1'],
+		['ItemTextChanged', 'LB_0_Item_0', 'Renamed'], ['GroupTextChanged', 'LB_Group_1', 'Jottings'],
+		['GroupSwapped', 2, 0, 1, 3, 4], ['ExpandGroup', false, true, false, true, true]));
+	for (let round = 0; round < 2; round++)
+	{
+		assert.deepEqual(props(html).slice(1, 3), ['2', '1']);
+		assert.match(html, /"LB_0_Item_0","Renamed"/);
+		assert.match(html, /"LB_Group_1","Jottings"/);
+		assert.deepEqual([...html.matchAll(/id="(LB_Group_\d)_group"/g)].map(m => m[1]),
+			['LB_Group_1', 'LB_Group_2', 'LB_Group_0', 'LB_Group_3', 'LB_Group_4']);
+		assert.deepEqual([...html.matchAll(/<tr style="display:none;" id="(LB_Group_\d)_items"/g)].map(m => m[1]),
+			['LB_Group_2', 'LB_Group_0']);
+		html = await postBack(html, explorer, { Refresh: 'Refresh' });
+	}
+});
+
+test('template and user-control groups render their controls, found through FindControl and bound by DataBind', async () =>
+{
+	const page = await get(up);
+	assert.match(page, /<input type="text" name="LB\$ctl00\$NoteText"/);
+	assert.match(page, /<input type="text" name="LB\$ctl01\$ctl00\$Remark"/);
+	assert.match(page, /Groups: 5/);
+	const html = await postBack(page, up, { 'LB$ctl00$NoteText': 'typed', Refresh: 'Refresh' });
+	assert.match(html, /Note: typed/);
+	assert.deepEqual(events(html), []);
+});
+
+test('every renderer writes the trial notice once', async () =>
+{
+	for (const query of [up, explorer, '?target=DownLevel', '?view=ExplorerBar&target=DownLevel'])
+		assert.equal((await get(query)).split('UltraWebListbar - trial version').length, 2, query);
+});
