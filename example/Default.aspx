@@ -28,12 +28,23 @@
 	void LB_GroupCollapsed(object sender, WebListbarGroupEvent e) { Show("GroupCollapsed: " + e.Group.Text); }
 </script>
 <html>
-<head><title>Listbar example</title></head>
+<head>
+	<title>Listbar example</title>
+	<script type="text/javascript">
+		// Client-side event: while "Lock groups" is ticked, returning true cancels a group change.
+		function lockGroups(oListbar, oGroup, oEvent)
+		{
+			return document.getElementById("Lock").checked;
+		}
+	</script>
+</head>
 <body>
 	<form id="Form1" runat="server">
 		<lb:UltraWebListbar ID="LB" runat="server" Height="360px" Width="200px"
 			OnGroupClicked="LB_GroupClicked" OnItemClicked="LB_ItemClicked"
-			OnGroupExpanded="LB_GroupExpanded" OnGroupCollapsed="LB_GroupCollapsed">
+			OnGroupExpanded="LB_GroupExpanded" OnGroupCollapsed="LB_GroupCollapsed"
+			AllowGroupMoving="GroupSwapping" KeepInView="AutoScroll">
+			<ClientSideEvents BeforeGroupSelected="lockGroups" />
 			<DefaultItemHoverStyle ForeColor="Yellow" />
 			<Groups>
 				<lb:Group Text="Mail" Key="mail">
@@ -67,6 +78,7 @@
 			</Groups>
 		</lb:UltraWebListbar>
 		<asp:Button ID="Refresh" runat="server" Text="Refresh" />
+		<label><input type="checkbox" id="Lock" /> Lock groups</label>
 		<p><asp:Label ID="Note" runat="server" /></p>
 		<p id="events"><asp:Label ID="Events" runat="server" EnableViewState="false" /></p>
 	</form>

@@ -524,7 +524,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 			this.iw("<div class=");
 
-			if (selected && doNotShowSelection != false)
+			if (selected && doNotShowSelection == false)
 			{
 				this.w(selectedCssClass);
 				if (HasCssClass(selectedStyle))
@@ -593,7 +593,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 				&& item.TargetUrl != null && item.TargetUrl.Length > 0)
 			{
 				this.iwl("<a href=\"" + HttpUtility.HtmlAttributeEncode(item.TargetUrl) + "\" target=\"" 
-					+ HttpUtility.HtmlAttributeEncode(item.TargetFrame) +"\" onclick='javascript:iglbar_itemClicked(event,\"" 
+					+ HttpUtility.HtmlAttributeEncode(item.TargetFrame) +"\" onclick='javascript:iglbar_itemClickedDL(\"" 
 					+ this.LBarID + "\",\"" + this.LBarID + "_" + ind + "_" + item.ID + "\"," 
 					+ (this.postBackItem ? "true" : "false") + ")'>");
 			}

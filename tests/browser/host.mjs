@@ -34,3 +34,26 @@ export function props(html)
 {
 	return html.match(/LB_propsArray=\[([^\]]*)\]/)[1].split(',');
 }
+
+// A page of the example in Debian's chromium, optionally as another browser.
+export async function open(browser, query, userAgent)
+{
+	const context = await browser.newContext(userAgent ? { userAgent } : {});
+	const page = await context.newPage();
+	page.on('pageerror', error => { throw error; });
+	await page.goto(base + query);
+	return page;
+}
+
+export async function launch()
+{
+	const { chromium } = await import('playwright-core');
+	return chromium.launch({ executablePath: '/usr/bin/chromium', args: ['--headless', '--no-sandbox', '--disable-gpu',
+		'--no-first-run', '--disable-background-networking', '--disable-component-update', '--disable-sync'] });
+}
+
+// Does something that posts the page back and waits for the new page.
+export async function posting(page, action)
+{
+	await Promise.all([page.waitForNavigation(), action()]);
+}
