@@ -300,7 +300,14 @@ namespace Infragistics.WebUI.UltraWebListbar
 			}
 			set 
 			{
+				bool changed = rp.ViewType != value;
 				rp.ViewType = value;
+
+				// The view's default styles are applied when the view really changes.
+				if( changed && value == ViewType.ExplorerBar )
+					SetDefaultExplorerBarStyles();
+				else if( changed )
+					SetDefaultListbarStyles();
 			}
 		}
 
