@@ -18,24 +18,8 @@ namespace Infragistics.WebUI.UltraWebListbar.Design
 			presets.Items.AddRange(Enum.GetNames(typeof(ViewType)));
 			presets.SelectedIndex = 0;
 
-			Button ok = new Button();
-			ok.Text = "OK";
-			ok.DialogResult = DialogResult.OK;
-			ok.Click += new EventHandler(OnOkClick);
-			Button cancel = new Button();
-			cancel.Text = "Cancel";
-			cancel.DialogResult = DialogResult.Cancel;
-
-			FlowLayoutPanel buttons = new FlowLayoutPanel();
-			buttons.Dock = DockStyle.Bottom;
-			buttons.AutoSize = true;
-			buttons.Controls.Add(ok);
-			buttons.Controls.Add(cancel);
-
 			Controls.Add(presets);
-			Controls.Add(buttons);
-			AcceptButton = ok;
-			CancelButton = cancel;
+			ControlDesigner.AddOkCancel(this, new EventHandler(OnOkClick));
 		}
 
 		/// <summary>

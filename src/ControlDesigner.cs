@@ -17,9 +17,21 @@ namespace Infragistics.WebUI.UltraWebListbar
 			Height = 520;
 			grid.Dock = DockStyle.Fill;
 
+			Controls.Add(grid);
+			AddOkCancel(this, null);
+			UltraWebListbar = listbar;
+		}
+
+		/// <summary>
+		/// Adds the OK and Cancel buttons of the design dialogs; onOk runs when OK is clicked.
+		/// </summary>
+		internal static void AddOkCancel(Form form, EventHandler onOk)
+		{
 			Button ok = new Button();
 			ok.Text = "OK";
 			ok.DialogResult = DialogResult.OK;
+			if (onOk != null)
+				ok.Click += onOk;
 			Button cancel = new Button();
 			cancel.Text = "Cancel";
 			cancel.DialogResult = DialogResult.Cancel;
@@ -30,11 +42,9 @@ namespace Infragistics.WebUI.UltraWebListbar
 			buttons.Controls.Add(ok);
 			buttons.Controls.Add(cancel);
 
-			Controls.Add(grid);
-			Controls.Add(buttons);
-			AcceptButton = ok;
-			CancelButton = cancel;
-			UltraWebListbar = listbar;
+			form.Controls.Add(buttons);
+			form.AcceptButton = ok;
+			form.CancelButton = cancel;
 		}
 
 		/// <summary>

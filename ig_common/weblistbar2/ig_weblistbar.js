@@ -221,24 +221,24 @@ function iglbar_groupButtonClicked(evt, row)
 		iglbar_selectGroup(group, evt);
 }
 
+// Paints a hovered or left group button, item or header, and calls MouseOver (9) or MouseOut (10).
+function iglbar_hover(evt, source, paint, hover)
+{
+	if (source && (!hover || source.enabled && source.bar.enabled))
+	{
+		paint(source, hover);
+		iglbar_fire(source.bar, hover ? 9 : 10, source, evt);
+	}
+}
+
 function iglbar_groupButtonMouseOver(evt, cell)
 {
-	var group = iglbar_fromId(cell.id);
-	if (group && group.enabled && group.bar.enabled)
-	{
-		iglbar_paintGroupButton(group, true);
-		iglbar_fire(group.bar, 9, group, evt);
-	}
+	iglbar_hover(evt, iglbar_fromId(cell.id), iglbar_paintGroupButton, true);
 }
 
 function iglbar_groupButtonMouseOut(evt, cell)
 {
-	var group = iglbar_fromId(cell.id);
-	if (group)
-	{
-		iglbar_paintGroupButton(group, false);
-		iglbar_fire(group.bar, 10, group, evt);
-	}
+	iglbar_hover(evt, iglbar_fromId(cell.id), iglbar_paintGroupButton, false);
 }
 
 // Items. FullRowSelection (0) styles the row, IconOnlySelection (1) only the icon.
@@ -279,22 +279,12 @@ function iglbar_itemClicked(evt, row)
 
 function iglbar_itemMouseOver(evt, row)
 {
-	var item = iglbar_fromId(row.id);
-	if (item && item.enabled && item.bar.enabled)
-	{
-		iglbar_paintItem(item, true);
-		iglbar_fire(item.bar, 9, item, evt);
-	}
+	iglbar_hover(evt, iglbar_fromId(row.id), iglbar_paintItem, true);
 }
 
 function iglbar_itemMouseOut(evt, row)
 {
-	var item = iglbar_fromId(row.id);
-	if (item)
-	{
-		iglbar_paintItem(item, false);
-		iglbar_fire(item.bar, 10, item, evt);
-	}
+	iglbar_hover(evt, iglbar_fromId(row.id), iglbar_paintItem, false);
 }
 
 // Down-level anchors: (bar id, item or group id, postBack). Where the client objects exist (the IE
@@ -451,22 +441,12 @@ function iglbar_toggleGroup(evt, image)
 
 function iglbar_groupHeaderMouseOver(evt, table)
 {
-	var group = iglbar_headerGroup(table);
-	if (group && group.enabled && group.bar.enabled)
-	{
-		iglbar_paintHeader(group, true);
-		iglbar_fire(group.bar, 9, group, evt);
-	}
+	iglbar_hover(evt, iglbar_headerGroup(table), iglbar_paintHeader, true);
 }
 
 function iglbar_groupHeaderMouseOut(evt, table)
 {
-	var group = iglbar_headerGroup(table);
-	if (group)
-	{
-		iglbar_paintHeader(group, false);
-		iglbar_fire(group.bar, 10, group, evt);
-	}
+	iglbar_hover(evt, iglbar_headerGroup(table), iglbar_paintHeader, false);
 }
 
 // Group moving (AllowGroupMoving GroupSwapping): a group is picked up by its header row and dropped
