@@ -79,6 +79,7 @@ namespace Infragistics.WebUI.Shared
 		/// </summary>
 		protected override object SaveViewState()
 		{
+			TrackViewState();
 			SetDirty();
 			return base.SaveViewState();
 		}
