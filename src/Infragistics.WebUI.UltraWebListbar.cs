@@ -426,8 +426,8 @@ namespace Infragistics.WebUI.UltraWebListbar
 						properties.Remove("GroupExpandEffect");	
 					if (properties.Contains("GroupSpacing"))
 						properties.Remove("GroupSpacing");
-					if (properties.Contains("AllowGroupSwapping"))
-						properties.Remove("AllowGroupSwapping");
+					if (properties.Contains("AllowGroupMoving"))
+						properties.Remove("AllowGroupMoving");
 					if (properties.Contains("HeaderClickAction"))
 						properties.Remove("HeaderClickAction");
 					if (properties.Contains("DefaultGroupHeaderAppearance"))

@@ -143,5 +143,34 @@ namespace UltraWebListbar.Tests
 			Assert.DoesNotContain("display:none;\" >", html);
 			Assert.Contains("Item 0a", html);
 		}
+
+
+		/// <summary>
+		/// The designer can neither be constructed nor initialised on Mono, so it is made without its
+		/// constructor and its component is given to it the way Initialize would keep it.
+		/// </summary>
+		[Fact]
+		public void DesignerHidesThePropertiesOfTheOtherView()
+		{
+			var bar = new Listbar();
+			var designer = (UltraWebListbarDesigner)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(UltraWebListbarDesigner));
+			typeof(ComponentDesigner).GetField("_component", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(designer, bar);
+			Func<string[]> shown = () =>
+			{
+				var properties = new System.Collections.Hashtable();
+				foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(typeof(Listbar)))
+					properties[property.Name] = property;
+				((IDesignerFilter)designer).PostFilterProperties(properties);
+				return properties.Keys.Cast<string>().ToArray();
+			};
+
+			Assert.DoesNotContain("AllowGroupMoving", shown());
+			Assert.DoesNotContain("HeaderClickAction", shown());
+			Assert.Contains("DefaultGroupButtonStyle", shown());
+
+			bar.ViewType = ViewType.ExplorerBar;
+			Assert.Contains("AllowGroupMoving", shown());
+			Assert.DoesNotContain("DefaultGroupButtonStyle", shown());
+		}
 	}
 }
