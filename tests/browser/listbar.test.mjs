@@ -44,3 +44,15 @@ test('up-level: a BeforeGroupSelected function that returns true keeps the group
 	await posting(page, () => page.click('#LB_Group_2_bottom'));
 	assert.equal(await page.isVisible('#LB_Items_2'), true);
 });
+
+test('up-level: an item click selects it on the client, records SelectItem and asks for the ItemClicked postback', async () =>
+{
+	const page = await open(browser, '?target=UpLevel');
+	await page.evaluate(() => { window.posted = []; window.__doPostBack = (target, argument) => posted.push(target + '|' + argument); });
+	await page.hover('#LB_0_Item_0');
+	assert.equal(await page.getAttribute('#LB_0_Item_0', 'class'), 'LBhovItem');
+	await page.click('#LB_0_Item_1');
+	assert.equal(await page.getAttribute('#LB_0_Item_1', 'class'), 'LBselItem');
+	assert.equal(await page.inputValue('#LB_hidden'), 'SelectItem\x02LB_0_Item_1');
+	assert.deepEqual(await page.evaluate(() => posted), ['LB|LB_0_Item_1:ItemSelected']);
+});
