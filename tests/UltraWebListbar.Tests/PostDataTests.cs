@@ -28,6 +28,5 @@ namespace UltraWebListbar.Tests
 			Assert.Equal(new[] { 1, 1, 0 }, new[] { bar.Groups[0].VisibleIndex, bar.Groups[1].VisibleIndex, bar.Groups[2].VisibleIndex });
 			Assert.False(((IPostBackDataHandler)bar).LoadPostData("LB", new NameValueCollection()));
 		}
-
 	}
 }
