@@ -78,8 +78,8 @@ namespace Infragistics.WebUI.UltraWebListbar
             target = item.TargetFrame;
 
             bool useSelectedStyle = false;
-            // A group whose ItemSelectionStyle is NotSet uses the listbar setting. Only None turns
-            // off the selected look.
+            // A group whose ItemSelectionStyle is NotSet uses the listbar setting. Only IconOnlySelection
+            // keeps the selected look off the row.
             if ( grp.ItemSelectionStyle == ItemSelectionStyle.NotSet )
             {
                 useSelectedStyle = ( rp.UltraWebListbar.ItemSelectionStyle != ItemSelectionStyle.IconOnlySelection );
