@@ -172,5 +172,13 @@ namespace UltraWebListbar.Tests
 			Assert.Contains("AllowGroupMoving", shown());
 			Assert.DoesNotContain("DefaultGroupButtonStyle", shown());
 		}
+
+		[Fact]
+		public void CategoriesAndDescriptionsAreLocalizedFromStrings()
+		{
+			PropertyDescriptor keepInView = TypeDescriptor.GetProperties(typeof(Listbar))["KeepInView"];
+			Assert.Equal("Behavior", keepInView.Category);
+			Assert.Equal("Keeps the bar in view while the page scrolls (AutoScroll).", keepInView.Description);
+		}
 	}
 }
