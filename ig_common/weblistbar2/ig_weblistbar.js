@@ -484,6 +484,18 @@ function iglbar_MoveGroup(evt)
 		evt.preventDefault();
 }
 
+// The group tables in the order they stand.
+function iglbar_groupTables(parent)
+{
+	var tables = [];
+	for (var node = parent.firstChild; node; node = node.nextSibling)
+	{
+		if (node.nodeName == "TABLE" && /_group$/.test(node.id))
+			tables.push(node);
+	}
+	return tables;
+}
+
 function iglbar_dropGroup(evt)
 {
 	evt = evt || window.event;
@@ -494,12 +506,7 @@ function iglbar_dropGroup(evt)
 		return;
 	var bar = drag.group.bar, table = iglbar_element(drag.group.id + "_group"), parent = table.parentNode;
 	table.style.opacity = "";
-	var tables = [], before = null;
-	for (var node = parent.firstChild; node; node = node.nextSibling)
-	{
-		if (node.nodeName == "TABLE" && node.id && /_group$/.test(node.id))
-			tables.push(node);
-	}
+	var tables = iglbar_groupTables(parent), before = null;
 	for (var t = 0; t < tables.length && !before; t++)
 	{
 		var rect = tables[t].getBoundingClientRect();
@@ -511,15 +518,10 @@ function iglbar_dropGroup(evt)
 	else
 		parent.insertBefore(table, tables[tables.length - 1].nextSibling);
 	bar.moved = true;
-	var order = [];
-	for (var node = parent.firstChild; node; node = node.nextSibling)
-	{
-		if (node.nodeName == "TABLE" && node.id && /_group$/.test(node.id))
-			order.push(node.id);
-	}
+	tables = iglbar_groupTables(parent);
 	var fields = ["GroupSwapped"];
 	for (var g = 0; g < bar.groups.length; g++)
-		fields.push(order.indexOf(bar.groups[g].id + "_group"));
+		fields.push(tables.indexOf(iglbar_element(bar.groups[g].id + "_group")));
 	iglbar_setState(bar, "GroupSwapped", fields);
 	iglbar_fire(bar, 12, drag.group, evt);
 	setTimeout(function() { bar.moved = false; }, 0);
