@@ -16,21 +16,12 @@ namespace Infragistics.WebUI.Shared
 	/// </summary>
 	public abstract class UltraProductInfoBase
 	{
-		public abstract string Name { get; }
 	}
 
 	public class UltraProductInfo : UltraProductInfoBase
 	{
-		private string name;
-
 		public UltraProductInfo(string name, string registryName, string productCode, Guid id, bool isSuite, ProductType type, byte majorVersion, byte minorVersion)
 		{
-			this.name = name;
-		}
-
-		public override string Name
-		{
-			get { return name; }
 		}
 	}
 
