@@ -1,9 +1,17 @@
 <%@ Page Language="C#" %>
 <%@ Register TagPrefix="lb" Namespace="Infragistics.WebUI.UltraWebListbar" Assembly="Infragistics.WebUI.UltraWebListbar" %>
 <script runat="server">
-	// ?view=Listbar|ExplorerBar and ?target=UpLevel|DownLevel|Auto reach every renderer.
+	// ?view=Listbar|ExplorerBar and ?target=UpLevel|DownLevel|Auto reach every renderer;
+	// ?in=<ID> puts the listbar in a user control of that ID.
 	void Page_Init(object sender, EventArgs e)
 	{
+		if (Request.QueryString["in"] != null)
+		{
+			UserControl container = new UserControl();
+			container.ID = Request.QueryString["in"];
+			Form1.Controls.AddAt(Form1.Controls.IndexOf(LB), container);
+			container.Controls.Add(LB);
+		}
 		if (Request.QueryString["view"] != null)
 			LB.ViewType = (ViewType)Enum.Parse(typeof(ViewType), Request.QueryString["view"], true);
 		if (Request.QueryString["target"] != null)

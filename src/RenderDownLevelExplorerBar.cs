@@ -159,7 +159,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			writeCSS();
 			ShowTrial();
 
-			iwl("<input type=\"hidden\" name=\"" + LBarID + "_hidden\" id=\"" + LBarID + "_hidden\" />");
+			iwl("<input type=\"hidden\" name=\"" + rp.UltraWebListbar.UniqueID + "_hidden\" id=\"" + LBarID + "_hidden\" />");
 			iw("<div " + strDisabled + " ");
 			if (rp.UltraWebListbar.ToolTip != null && rp.UltraWebListbar.ToolTip.Length > 0)
 				w("title=\"" + HttpUtility.HtmlAttributeEncode(rp.UltraWebListbar.ToolTip) + "\" ");

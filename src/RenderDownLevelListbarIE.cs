@@ -194,7 +194,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 			string isDisabled = (this.rp.serverListbar.Enabled ? "" : "disabled");
 
-			this.iw("<input type=\"hidden\" name=\"" + LBarID + "_hidden\" id=\"" + LBarID + "_hidden\" />");
+			this.iw("<input type=\"hidden\" name=\"" + this.rp.UltraWebListbar.UniqueID + "_hidden\" id=\"" + LBarID + "_hidden\" />");
 			this.iw("<table cellpadding=0 cellspacing=0 " + isDisabled + " onselectstart='javascript:{return false;}' ");
 			if (this.rp.UltraWebListbar.ToolTip != null && this.rp.UltraWebListbar.ToolTip.Length > 0)
 			{

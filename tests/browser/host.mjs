@@ -1,22 +1,22 @@
 // Helpers for the tests that run against the example site served by example/start.
 export const base = (process.env.LISTBAR_URL || 'http://127.0.0.1:8080') + '/Default.aspx';
 
-// The page as a visitor's browser first gets it.
-export async function get(query = '')
+// The page as a visitor's browser first gets it, optionally as another browser.
+export async function get(query = '', userAgent)
 {
-	const response = await fetch(base + query);
+	const response = await fetch(base + query, { headers: userAgent ? { 'User-Agent': userAgent } : {} });
 	return response.text();
 }
 
 // Posts the page's form back as a browser does: every hidden field, plus the given fields.
-export async function postBack(html, query, fields)
+export async function postBack(html, query, fields, userAgent)
 {
 	const form = new URLSearchParams();
 	for (const [, name, value] of html.matchAll(/<input type="hidden" name="([^"]*)" id="[^"]*" value="([^"]*)"/g))
 		form.set(name, value);
 	for (const [name, value] of Object.entries(fields))
 		form.set(name, value);
-	const response = await fetch(base + query, { method: 'POST', body: form });
+	const response = await fetch(base + query, { method: 'POST', body: form, headers: userAgent ? { 'User-Agent': userAgent } : {} });
 	const text = await response.text();
 	if (response.status !== 200)
 		throw new Error('postback failed: ' + response.status + ' ' + text.replace(/<[^>]*>/g, '').slice(0, 2000));

@@ -52,6 +52,22 @@ test('hidden-field actions apply and survive later postbacks', async () =>
 	}
 });
 
+test('down-level IE renderers inside a user control name the hidden field as the server reads it', async () =>
+{
+	const ie4 = 'Mozilla/4.0 (compatible; MSIE 4.01; Windows 98)';
+	for (const view of ['Listbar', 'ExplorerBar'])
+	{
+		const query = '?in=W&view=' + view;
+		const page = await get(query, ie4);
+		const name = page.match(/<input type="hidden" name="([^"]*)" id="LB_hidden"/)[1];
+		const html = await postBack(page, query, { Refresh: 'Refresh',
+			[name]: hidden(['SelectGroup', 'LB_Group_1'], ['SelectItem', 'LB_1_Item_1'], ['ExpandGroup', true, false]).LB_hidden }, ie4);
+		assert.deepEqual(props(html).slice(1, 3), ['1', '1'], view);
+		if (view == 'ExplorerBar')
+			assert.match(html, /<tr style="display:none;" id="LB_Group_1_items"/);
+	}
+});
+
 test('template and user-control groups render their controls, found through FindControl and bound by DataBind', async () =>
 {
 	const page = await get(up);
