@@ -40,12 +40,8 @@ namespace Infragistics.WebUI.UltraWebListbar.Design
 		/// </summary>
 		private void OnOkClick(object sender, EventArgs e)
 		{
-			ViewType view = (ViewType)Enum.Parse(typeof(ViewType), (string)presets.SelectedItem);
-			listbar.ViewType = view;
-			if (view == ViewType.ExplorerBar)
-				listbar.SetDefaultExplorerBarStyles();
-			else
-				listbar.SetDefaultListbarStyles();
+			listbar.ViewType = (ViewType)Enum.Parse(typeof(ViewType), (string)presets.SelectedItem);
+			listbar.SetDefaultViewStyles();
 		}
 	}
 }

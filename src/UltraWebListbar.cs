@@ -304,10 +304,8 @@ namespace Infragistics.WebUI.UltraWebListbar
 				rp.ViewType = value;
 
 				// The view's default styles are applied when the view really changes.
-				if( changed && value == ViewType.ExplorerBar )
-					SetDefaultExplorerBarStyles();
-				else if( changed )
-					SetDefaultListbarStyles();
+				if( changed )
+					SetDefaultViewStyles();
 			}
 		}
 
@@ -410,6 +408,18 @@ namespace Infragistics.WebUI.UltraWebListbar
 		public void SetDefaultExplorerBarStyles()
 		{
 			rp.SetDefaultExplorerBarStyles(); 
+		}
+
+
+		/// <summary>
+		/// Sets the default properties of the current view: the ExplorerBar's or the listbar's.
+		/// </summary>
+		internal void SetDefaultViewStyles()
+		{
+			if( ViewType == ViewType.ExplorerBar )
+				SetDefaultExplorerBarStyles();
+			else
+				SetDefaultListbarStyles();
 		}
 
 
