@@ -42,8 +42,10 @@ namespace Infragistics.WebUI.UltraWebListbar
 					this.edSvc.DropDownControl(lb);
 					// DropDownControl blocks until the list closes, so SelectedItem is read only
 					// after a click or Enter. If the list closes without a pick, SelectedItem is
-					// null and null replaces the old value.
-					value = lb.SelectedItem;
+					// null and the old value stays.
+					if (lb.SelectedItem != null)
+						value = lb.SelectedItem;
+					lb.Dispose();
 				}
 			}			
 			return value;

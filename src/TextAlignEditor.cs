@@ -38,7 +38,9 @@ namespace Infragistics.WebUI.UltraWebListbar
 				{
 					ListBox listBox = CreateListBox(context, value);
 					edSvc.DropDownControl(listBox);
-					value = listBox.SelectedItem;
+					if (listBox.SelectedItem != null)
+						value = listBox.SelectedItem;
+					listBox.Dispose();
 				}
 			}
 			return value;

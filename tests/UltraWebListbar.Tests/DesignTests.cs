@@ -64,7 +64,8 @@ namespace UltraWebListbar.Tests
 		}
 
 		/// <summary>
-		/// Shows the drop-down list by picking one of its entries and clicking it.
+		/// Shows the drop-down list by picking one of its entries and clicking it, or with no entry
+		/// closes it unpicked, as Escape or a click elsewhere does.
 		/// </summary>
 		private class PickingEditorService : IWindowsFormsEditorService, IServiceProvider
 		{
@@ -79,6 +80,8 @@ namespace UltraWebListbar.Tests
 			public void DropDownControl(System.Windows.Forms.Control control)
 			{
 				var list = (ListBox)control;
+				if (pick == null)
+					return;
 				list.SelectedItem = pick;
 				typeof(System.Windows.Forms.Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
 			}
@@ -102,7 +105,7 @@ namespace UltraWebListbar.Tests
 		[Theory]
 		[InlineData(typeof(CursorUIEditor), "move")]
 		[InlineData(typeof(TextAlignEditor), "right")]
-		public void DropDownEditorsReturnThePickedValue(Type editorType, string pick)
+		public void DropDownEditorsReturnThePickedValueOrKeepTheOldOne(Type editorType, string pick)
 		{
 			var editor = (System.Drawing.Design.UITypeEditor)Activator.CreateInstance(editorType);
 			var service = new PickingEditorService(pick);
@@ -111,6 +114,7 @@ namespace UltraWebListbar.Tests
 			Assert.Equal(System.Drawing.Design.UITypeEditorEditStyle.DropDown, editor.GetEditStyle(context));
 			Assert.Equal(pick, editor.EditValue(context, service, "auto"));
 			Assert.True(service.Closed);
+			Assert.Equal("auto", editor.EditValue(context, new PickingEditorService(null), "auto"));
 		}
 
 		private class DesignSite : ISite
