@@ -316,9 +316,8 @@ namespace Infragistics.WebUI.UltraWebListbar
 			if (this._viewState != null)
 				((IStateManager)this._viewState).TrackViewState();
 
-			// An empty style does not start tracking here, so values set on it later may not be
-			// saved until something makes it track.
-			if (this.HasStyle())
+			// The style tracks even while it is empty, so values set on it later are saved.
+			if (this.Style != null)
 				((IStateManager)this.Style).TrackViewState();
 		}
 

@@ -536,15 +536,14 @@ namespace Infragistics.WebUI.UltraWebListbar
 			if(this._viewState != null)
 				((IStateManager)this._viewState).TrackViewState();			
 
-			// A style that is empty when tracking starts does not track, so later changes to it
-			// may not be saved.
-			if (this.HasHoverStyle())
+			// Every style tracks, even an empty one, so later changes to it are saved.
+			if (this.HoverStyle != null)
 				((IStateManager)this.HoverStyle).TrackViewState();
 			
-			if (this.HasSelectedStyle())
+			if (this.SelectedStyle != null)
 				((IStateManager)this.SelectedStyle).TrackViewState();
 			
-			if (this.HasDefaultStyle())
+			if (this.DefaultStyle != null)
 				((IStateManager)this.DefaultStyle).TrackViewState();
 		}
 		#endregion IStateManager implementation
