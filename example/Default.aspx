@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="lb" Namespace="Infragistics.WebUI.UltraWebListbar" Assembly="Infragistics.WebUI.UltraWebListbar" %>
 <script runat="server">
 	// ?view=Listbar|ExplorerBar and ?target=UpLevel|DownLevel|Auto reach every renderer;
-	// ?in=<ID> puts the listbar in a user control of that ID.
+	// ?in=<ID> puts the listbar in a user control of that ID; ?script=<url> sets JavaScriptFilename.
 	void Page_Init(object sender, EventArgs e)
 	{
 		if (Request.QueryString["in"] != null)
@@ -16,6 +16,8 @@
 			LB.ViewType = (ViewType)Enum.Parse(typeof(ViewType), Request.QueryString["view"], true);
 		if (Request.QueryString["target"] != null)
 			LB.BrowserTarget = (BrowserTarget)Enum.Parse(typeof(BrowserTarget), Request.QueryString["target"], true);
+		if (Request.QueryString["script"] != null)
+			LB.JavaScriptFilename = Request.QueryString["script"];
 	}
 
 	void Page_Load(object sender, EventArgs e)

@@ -260,12 +260,10 @@ namespace Infragistics.WebUI.UltraWebListbar
 
                     w(" id=\"" + LBarID + "_" + ind + "_" + item.ID  + "_img\" " + writeItemImage( item ));
 
-                    // The quote opened by this align attribute is closed by the "\">" written
-                    // next.
                     if( ita != ImageTextAlign.NotSet )
-                        w( " align=\"" + rp.serverListbar.ImageTextAlignToString( ita ) );
+                        w( " align=\"" + rp.serverListbar.ImageTextAlignToString( ita ) + "\"" );
 
-                    wl( "\">" );
+                    wl( ">" );
                 }
             }
 
@@ -308,15 +306,15 @@ namespace Infragistics.WebUI.UltraWebListbar
             // determine if Texts should be wrapped in a div
             if ( isLarge == false )
             {
-                w( item.Text );
+                w( HttpUtility.HtmlEncode( item.Text ) );
             }
             else
             {
-                w( "<div>" + item.Text + "</div>" );
+                w( "<div>" + HttpUtility.HtmlEncode( item.Text ) + "</div>" );
             }
 
            
-            if ( rp.serverListbar.RenderAnchors && item.TargetUrl != "" && item.Enabled && item.ownerItems.ownerGroup.Enabled )
+            if ( rp.serverListbar.RenderAnchors && item.TargetUrl != null && item.TargetUrl.Length > 0 && item.Enabled && item.ownerItems.ownerGroup.Enabled )
                 wl("</a>");
 
             if(Istyle == ItemIconStyle.Circle || Istyle == ItemIconStyle.Disk || Istyle == ItemIconStyle.Square )
@@ -811,7 +809,7 @@ namespace Infragistics.WebUI.UltraWebListbar
                 }
                 case StyleType.Hover:
                 {
-                    if ( g != null && g.HasButtonHoverStyle() )
+                    if ( g != null && ( g.HasButtonHoverStyle() || g.HasButtonStyle() ) )
                     {
                         if ( HasCssClass( g.ButtonHoverStyle ) )
                             return g.ButtonHoverStyle.CssClass;
@@ -826,7 +824,7 @@ namespace Infragistics.WebUI.UltraWebListbar
                 }
                 case StyleType.Selected:
                 {
-                    if ( g != null && g.HasButtonSelectedStyle() )
+                    if ( g != null && ( g.HasButtonSelectedStyle() || g.HasButtonStyle() ) )
                     {
                         if ( HasCssClass( g.ButtonSelectedStyle ) )
                             return g.ButtonSelectedStyle.CssClass;
@@ -988,12 +986,12 @@ namespace Infragistics.WebUI.UltraWebListbar
                 sb.Append("<a href=\"");
                 sb.Append(HttpUtility.HtmlEncode(item.TargetUrl));
                 sb.Append("\">");
-                sb.Append(item.Text);
+                sb.Append(HttpUtility.HtmlEncode(item.Text));
                 sb.Append("</A>");
             }
             else
             {
-                sb.Append(item.Text);
+                sb.Append(HttpUtility.HtmlEncode(item.Text));
             }
             return sb.ToString();
         }

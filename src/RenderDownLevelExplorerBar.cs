@@ -26,7 +26,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 			string scriptSrc = rp.JavaScriptFileName;
 			int indexOfDot = scriptSrc.LastIndexOf(".");
-			scriptSrc = scriptSrc.Substring(0,indexOfDot);
+			if (indexOfDot >= 0) scriptSrc = scriptSrc.Substring(0,indexOfDot);
 			
 			if (scriptSrc != null && scriptSrc.Length > 0) {
 				sb.Append("src=\"" + scriptSrc + (IsNetscape() ? "NS4.js\"" : "IE4.js\""));
@@ -238,7 +238,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			}
 
 			if (IsNetscape() && !rp.RenderAnchors) w("<span style=\"text-decoration:none;\">");
-			w(group.Text);
+			w(HttpUtility.HtmlEncode(group.Text));
 			if (IsNetscape() && !rp.RenderAnchors) w("</span>");
 
 			if (IsNetscape() || rp.RenderAnchors) {
@@ -414,7 +414,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			}
 
 			if (IsNetscape() && !rp.RenderAnchors) w("<span style=\"text-decoration:none;\">");
-			iwl(item.Text);
+			iwl(HttpUtility.HtmlEncode(item.Text));
 			if (IsNetscape() && !rp.RenderAnchors) w("</span>");
 
 			if ((rp.serverListbar.RenderAnchors && item.TargetUrl != null && item.TargetUrl.Length > 0) || IsNetscape() ) {

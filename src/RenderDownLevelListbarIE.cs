@@ -41,7 +41,8 @@ namespace Infragistics.WebUI.UltraWebListbar
 			
 			string fileName = this.rp.JavaScriptFileName;
 			int pos = fileName.LastIndexOf(".");
-			fileName = fileName.Substring(0, pos);
+			if (pos >= 0)
+				fileName = fileName.Substring(0, pos);
 			if (fileName != null && fileName.Length> 0)
 				gsb.Append("src=\"" + fileName + "IE4.js\"");
 			
@@ -202,7 +203,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			}
 			if (this.rp.UltraWebListbar.CssClass != null && this.rp.UltraWebListbar.CssClass.Length > 0)
 			{
-				this.w(" class=" + rp.UltraWebListbar.CssClass + " ");
+				this.w(" class=\"" + rp.UltraWebListbar.CssClass + "\" ");
 			}
 			this.w("width=\"" + this.rp.serverListbar.Width + "\" id=\"" + this.rp.serverListbar.ID + "\" style=\"" + writeStyles(this.rp.Style, "") );
 
@@ -442,7 +443,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			this.iwl("<div id=\"" + LBarID + "_" + group.ID + "_text_" + pos 
 				+ "\" " + (this.rp.UltraWebListbar.NoWrap ? "nowrap" : "") + ">");
 
-			this.iwl(group.Text);
+			this.iwl(HttpUtility.HtmlEncode(group.Text));
 			this.iwl("</div>");
 			this.iwl("</td>");
 			this.outdent();
@@ -598,7 +599,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 					+ (this.postBackItem ? "true" : "false") + ")'>");
 			}
 
-			this.iwl(item.Text);
+			this.iwl(HttpUtility.HtmlEncode(item.Text));
 
 			if (this.rp.serverListbar.RenderAnchors && item.TargetUrl != null && item.TargetUrl.Length > 0)
 			{

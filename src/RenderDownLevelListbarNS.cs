@@ -32,7 +32,8 @@ namespace Infragistics.WebUI.UltraWebListbar
 			sb.Append( "<script Language=\"javascript\" " );						
 			string fileName = this.rp.JavaScriptFileName;
 			int index = fileName.LastIndexOf(".");
-			fileName = fileName.Substring(0,index);
+			if ( index >= 0 )
+				fileName = fileName.Substring(0,index);
 			if ( fileName != null && fileName.Length> 0 )
 			{	
 				sb.Append("src=\"" + fileName + "NS4.js\"");						
@@ -205,7 +206,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			// across clients.
 			if ( ! rp.RenderAnchors  )
 				w("<span style=\"text-decoration:none;\">");
-			w( group.Text );
+			w( HttpUtility.HtmlEncode( group.Text ) );
 			if ( ! rp.RenderAnchors )
 				w("</span>");
 			w("</div>")	;		
@@ -234,7 +235,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			iwl( "<tr " + ( group.Enabled == true ? "" : "disabled" ) + " valign='top'  id=\""
 				+ rp.UltraWebListbar.ID + "_Items_" + rp.Groups.index(group) + "\">" );
 			indent();
-			iwl( "<td height=\"100%\" style=\"background:#" + ColorTranslator.ToHtml(((System.Web.UI.WebControls.Style)groupstyle).BackColor) + ";\">" );
+			iwl( "<td height=\"100%\" style=\"background:" + ColorTranslator.ToHtml(((System.Web.UI.WebControls.Style)groupstyle).BackColor) + ";\">" );
 			indent();
 			
 			if ( group.Template != null && group.templateGroup != null )
@@ -350,7 +351,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			// across clients.
 			if ( ! rp.RenderAnchors  )
 				w("<span style=\"text-decoration:none;\">");
-			w( item.Text );
+			w( HttpUtility.HtmlEncode( item.Text ) );
 			if ( ! rp.RenderAnchors )
 				w("</span>");
 

@@ -249,7 +249,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			if( this.rp.UltraWebListbar.ToolTip != null && this.rp.UltraWebListbar.ToolTip.Length > 0 )
 				w( "title=\""+HttpUtility.HtmlAttributeEncode( this.rp.UltraWebListbar.ToolTip )+"\" " );
 			if( this.rp.UltraWebListbar.CssClass != null && this.rp.UltraWebListbar.CssClass.Length > 0 )
-				w( " class=" + this.rp.UltraWebListbar.CssClass + " " );
+				w( " class=\"" + this.rp.UltraWebListbar.CssClass + "\" " );
 
 			w( "width=\"" + rp.serverListbar.Width + "\" "
 				+ "id=\"" + rp.serverListbar.ID + "\" "
@@ -297,6 +297,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 		protected override void RenderGroup( string pos, Group group )
 		{
+			colspan = 1;
 			rp.groups.index( group );
 
 			iw( "<table id=\"" + LBarID + "_"+ group.ID + "_group\" " 
@@ -379,7 +380,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			
 			iwl( "<td valign=\"middle\" align=\"" + group.TextAlign + "\" width=\"100%\" id=\"" + LBarID + "_" + group.ID + "_text\">" );
 			indent();
-			iwl( group.Text );
+			iwl( HttpUtility.HtmlEncode( group.Text ) );
 			outdent();
 			iwl( "" );
 			

@@ -231,7 +231,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			if ( rp.UltraWebListbar.ToolTip != null && rp.UltraWebListbar.ToolTip.Length > 0 )
 				w("title=\"" + HttpUtility.HtmlEncode(rp.UltraWebListbar.ToolTip) + "\" "); 
 			if ( rp.UltraWebListbar.CssClass != null && rp.UltraWebListbar.CssClass.Length > 0 )
-				w(" class=" + rp.UltraWebListbar.CssClass + " "); 
+				w(" class=\"" + rp.UltraWebListbar.CssClass + "\" "); 
 			w("width=\"" + rp.serverListbar.Width + "\" "); 
 			w("id=\"" + rp.serverListbar.ID + "\" ");
 			w("style=\"" + this.writeStyles(rp.Style, ""));
@@ -462,7 +462,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			iwl(" class=" + className + " onmouseover='javascript:iglbar_groupButtonMouseOver(event,this)'");
 			iwl(" onmouseout='javascript:iglbar_groupButtonMouseOut(event,this)' align=" + group.TextAlign + ">");			
 			iwl("<div id=\"" + LBarID + "_" + group.ID + "_text_"+pos + "\" " + (rp.UltraWebListbar.NoWrap ? "nowrap" : "") + ">");
-			iwl(group.Text);
+			iwl(HttpUtility.HtmlEncode(group.Text));
 			iwl("</div>");			
 			iwl("");			
 			outdent();

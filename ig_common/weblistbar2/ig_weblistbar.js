@@ -320,7 +320,7 @@ function iglbar_setGroupText(text)
 	for (var i = 0; i < ids.length; i++)
 	{
 		if (iglbar_element(ids[i]))
-			iglbar_element(ids[i]).innerHTML = text;
+			iglbar_element(ids[i]).textContent = text;
 	}
 	iglbar_setState(this.bar, "GroupTextChanged" + this.id, ["GroupTextChanged", this.id, text]);
 }

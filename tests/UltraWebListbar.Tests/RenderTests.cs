@@ -30,12 +30,15 @@ namespace UltraWebListbar.Tests
 		[Fact]
 		public void ListbarCreatedInCodeRendersItsGroupsAndItems()
 		{
-			string html = Render(TwoGroups());
+			var bar = TwoGroups();
+			bar.CssClass = "menu wide";
+			string html = Render(bar);
 
 			foreach (string text in new[] { "Group 0", "Group 1", "Item 0a", "Item 0b", "Item 1a", "Item 1b" })
 				Assert.Contains(text, html);
 			foreach (string id in new[] { "LB_Group_0", "LB_Group_1", "LB_0_Item_0", "LB_0_Item_1", "LB_1_Item_0", "LB_1_Item_1" })
 				Assert.Contains("\"" + id, html);
+			Assert.Contains(" class=\"menu wide\" ", html);
 		}
 	}
 }

@@ -8,6 +8,9 @@ const up = '?target=UpLevel';
 const explorer = '?target=UpLevel&view=ExplorerBar';
 const hidden = (...entries) => ({ LB_hidden: entries.map(e => e.join('\x02')).join('\x01') });
 const event = (argument) => ({ __EVENTTARGET: 'LB', __EVENTARGUMENT: argument });
+const ie4 = 'Mozilla/4.0 (compatible; MSIE 4.01; Windows 98)';
+// Each renderer: up-level listbar and explorer, down-level for other browsers, down-level IE.
+const renderers = [[up], [explorer], ['?target=DownLevel'], ['?view=ExplorerBar&target=DownLevel'], ['?view=Listbar', ie4], ['?view=ExplorerBar', ie4]];
 
 test('postbacks raise the server events and change the selection', async () =>
 {
@@ -54,7 +57,6 @@ test('hidden-field actions apply and survive later postbacks', async () =>
 
 test('down-level IE renderers inside a user control name the hidden field as the server reads it', async () =>
 {
-	const ie4 = 'Mozilla/4.0 (compatible; MSIE 4.01; Windows 98)';
 	for (const view of ['Listbar', 'ExplorerBar'])
 	{
 		const query = '?in=W&view=' + view;
@@ -66,6 +68,30 @@ test('down-level IE renderers inside a user control name the hidden field as the
 		if (view == 'ExplorerBar')
 			assert.match(html, /<tr style="display:none;" id="LB_Group_1_items"/);
 	}
+});
+
+test('every renderer writes group and item text as text, not as markup', async () =>
+{
+	for (const [query, userAgent] of renderers)
+	{
+		const html = await postBack(await get(query, userAgent), query, hidden(
+			['GroupTextChanged', 'LB_Group_1', 'Notes & 2 < 3'], ['ItemTextChanged', 'LB_0_Item_0', 'Inbox <3>']), userAgent);
+		assert.ok(html.includes('Notes &amp; 2 &lt; 3') && html.includes('Inbox &lt;3&gt;'), query);
+		assert.ok(!html.includes('2 < 3') && !html.includes('<3>'), query);
+	}
+});
+
+test('down-level renderers take a script file name without an extension', async () =>
+{
+	const script = '/ig_common/weblistbar2/ig_weblistbar';
+	for (const [query, userAgent] of renderers.slice(2))
+		assert.ok((await get(query + '&script=' + script, userAgent)).includes('src="' + script + (userAgent ? 'IE4' : 'NS4') + '.js"'), query);
+});
+
+test('group styles: a group with only a button style has its own hover and selected classes; down-level items take the group back color', async () =>
+{
+	assert.match(await get(up), /"LB_Group_1","Notes","",true,"LBgrp","LB1def","LB1hov","LB1sel"/);
+	assert.match(await get('?target=DownLevel'), /<td height="100%" style="background:#4A657B;">/);
 });
 
 test('template and user-control groups render their controls, found through FindControl and bound by DataBind', async () =>
