@@ -1,5 +1,5 @@
 // ExplorerBar view in chromium: expanding and collapsing, the slide effect, group moving, KeepInView
-// AutoScroll, and the down-level expand postback.
+// AutoScroll (also in Listbar view), and the down-level expand postback.
 import { test, before, after } from 'node:test';
 import assert from 'node:assert/strict';
 import { launch, open, posting } from './host.mjs';
@@ -57,13 +57,17 @@ test('dragging the third group above the first reorders them, and the order surv
 	assert.deepEqual(await order(), moved);
 });
 
-test('KeepInView AutoScroll keeps the bar inside the viewport while the window scrolls', async () =>
+test('KeepInView AutoScroll keeps the bar inside the viewport while the window scrolls, in both views', async () =>
 {
-	const page = await open(browser, explorer);
-	await page.setViewportSize({ width: 600, height: 200 });
-	await page.evaluate(() => window.scrollTo(0, 150));
-	await page.waitForTimeout(100);
-	assert.ok(await page.evaluate(() => document.getElementById('LB').getBoundingClientRect().top) >= 0);
+	for (const query of [explorer, '?target=UpLevel'])
+	{
+		const page = await open(browser, query);
+		assert.equal((await page.content()).split('ig_weblistbarASC.js').length, 2, query);
+		await page.setViewportSize({ width: 600, height: 200 });
+		await page.evaluate(() => window.scrollTo(0, 150));
+		await page.waitForTimeout(100);
+		assert.ok(await page.evaluate(() => document.getElementById('LB').getBoundingClientRect().top) >= 0, query);
+	}
 });
 
 test('down-level: the expansion indicator posts back and the server collapses the group', async () =>
