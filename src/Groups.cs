@@ -110,22 +110,17 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 		public Group Add(string text)
 		{
-			Group g = Add(new Group(text));
-
-			return g;
+			return Add(new Group(text));
 		}
 
 		public Group Add(string text, string key)
 		{
-			Group g = Add(new Group(text,key));
-			
-			return g;
+			return Add(new Group(text,key));
 		}
         
 		public Group Add(string text, Infragistics.WebUI.Shared.Style style)
 		{
-			Group item = new Group(text, style);
-			return Add(item);
+			return Add(new Group(text, style));
 		}
 
 		public Group Insert(int index,string text)
@@ -135,8 +130,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 		public Group Insert(int index, string text, Infragistics.WebUI.Shared.Style style)
 		{
-			Group item = new Group(text, style);
-			return Insert(index,item);
+			return Insert(index,new Group(text, style));
 		}
 
 		public void Remove(Group group)

@@ -154,7 +154,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		private bool HasCssClass(Infragistics.WebUI.Shared.Style style)
 		{
 			// A CSS class alone may not make the style non-empty, so it is checked on its own.
-			return ((System.Web.UI.WebControls.Style)style).CssClass != null && ((System.Web.UI.WebControls.Style)style).CssClass.Length > 0;
+			return style.CssClass != null && style.CssClass.Length > 0;
 		}
 		internal bool HasStyle()
 		{

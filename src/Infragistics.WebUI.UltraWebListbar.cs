@@ -650,8 +650,6 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 		public override void SetTemplateContent(ITemplateEditingFrame editingFrame, string templateName, string templateContent)
 		{
-			_ = ((UltraWebListbar)this.Component);
-
 			ITemplate template = null;
 			// Null or empty content leaves the template null, which clears the group's template
 			// when it is set below.
@@ -701,8 +699,6 @@ namespace Infragistics.WebUI.UltraWebListbar
 		{
 			if ((this.Component) is UltraWebListbar)
 			{
-				UltraWebListbar listbar;
-				listbar = (UltraWebListbar)this.Component;
 				this.UpdateDesignTimeHtml();
 			}
 		}

@@ -355,7 +355,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		/// </summary>
 		private bool HasCssClass(Infragistics.WebUI.Shared.Style style)
 		{
-			return ((System.Web.UI.WebControls.Style)style).CssClass != null && ((System.Web.UI.WebControls.Style)style).CssClass.Length > 0;
+			return style.CssClass != null && style.CssClass.Length > 0;
 		}
 		internal bool HasDefaultStyle()
 		{
@@ -509,16 +509,16 @@ namespace Infragistics.WebUI.UltraWebListbar
 			object[] state = new Object[5]; // Added a Key element
 
 			if (this._viewState != null)
-				state[0] = ((IStateManager)this._viewState).SaveViewState(); ;
+				state[0] = ((IStateManager)this._viewState).SaveViewState();
 			
 			if (this.HasHoverStyle())
-				state[1] = ((IStateManager)this.HoverStyle).SaveViewState(); ;
+				state[1] = ((IStateManager)this.HoverStyle).SaveViewState();
 			
 			if (this.HasSelectedStyle())
-				state[2] = ((IStateManager)this.SelectedStyle).SaveViewState(); ;
+				state[2] = ((IStateManager)this.SelectedStyle).SaveViewState();
 			
 			if (this.HasDefaultStyle())
-				state[3] = ((IStateManager)this.DefaultStyle).SaveViewState(); ;
+				state[3] = ((IStateManager)this.DefaultStyle).SaveViewState();
 			
 			// Key is always written, even when it is null, and a null Key is skipped on load.
 			state[4] = this.Key;

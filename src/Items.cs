@@ -111,8 +111,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		/// <returns>Item that was added to the collection</returns>
 		public Item Add(string text, Style style)
 		{
-			Item item = new Item(text, null, style);	
-			return Add(item);
+			return Add(new Item(text, null, style));
 		}
 
 		/// <summary>
@@ -137,8 +136,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		public Item Insert(int index, string text, Style style)
 		
 		{
-			Item item = new Item(text, null, style);
-			return Insert(index, item);
+			return Insert(index, new Item(text, null, style));
 		}
 		
 		/// <summary>

@@ -154,7 +154,7 @@ namespace Infragistics.WebUI.UltraWebListbar
                 w( selClass );
 
                 // inline any styles
-                if ( HasCssClass( selSt ) || (((System.Web.UI.Control)rp.UltraWebListbar).Site != null && ((System.Web.UI.Control)rp.UltraWebListbar).Site.DesignMode ) )
+                if ( HasCssClass( selSt ) || (rp.UltraWebListbar.Site != null && rp.UltraWebListbar.Site.DesignMode ) )
                 {
                     wl(" style=\"" + writeStyles( selSt, "") + "\"");
                 }
@@ -165,7 +165,7 @@ namespace Infragistics.WebUI.UltraWebListbar
                 w( defClass );
 
                 // inline any styles
-                if ( HasCssClass( def ) || (((System.Web.UI.Control)rp.UltraWebListbar).Site != null && ((System.Web.UI.Control)rp.UltraWebListbar).Site.DesignMode ) )
+                if ( HasCssClass( def ) || (rp.UltraWebListbar.Site != null && rp.UltraWebListbar.Site.DesignMode ) )
                 {
                     wl(" style=\"" + writeStyles( def, "") + "\"");
                 }
@@ -241,7 +241,7 @@ namespace Infragistics.WebUI.UltraWebListbar
                             w( selClass );
 
                             // inline any styles
-                            if ( HasCssClass( selSt ) || (((System.Web.UI.Control)rp.UltraWebListbar).Site != null && ((System.Web.UI.Control)rp.UltraWebListbar).Site.DesignMode ) )
+                            if ( HasCssClass( selSt ) || (rp.UltraWebListbar.Site != null && rp.UltraWebListbar.Site.DesignMode ) )
                             {
                                 wl(" style=\"" + writeStyles( selSt, "") + "\"");
                             }
@@ -251,7 +251,7 @@ namespace Infragistics.WebUI.UltraWebListbar
                             w( defClass );
 
                             // inline any styles
-                            if ( HasCssClass( def ) || (((System.Web.UI.Control)rp.UltraWebListbar).Site != null && ((System.Web.UI.Control)rp.UltraWebListbar).Site.DesignMode ) )
+                            if ( HasCssClass( def ) || (rp.UltraWebListbar.Site != null && rp.UltraWebListbar.Site.DesignMode ) )
                             {
                                 wl(" style=\"" + writeStyles( def, "") + "\"");
                             }

@@ -287,8 +287,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		protected override void RenderItems(Group group) {
 			Items items = group.Items;
 
-			int ind = 0;
-			ind = rp.Groups.index(group);
+			int ind = rp.Groups.index(group);
 
 			string disp = "display:none;";
 			if (group.Expanded) disp = "display:'';";
@@ -321,9 +320,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			bool useDefaultSelectionStyle;
 
 			bool isSelected = false;
-			string target = "";
-
-			target = item.TargetFrame;
+			string target = item.TargetFrame;
 
 			if (rp.Groups[ind].ItemSelectionStyle == ItemSelectionStyle.NotSet) {
 				useDefaultSelectionStyle = rp.UltraWebListbar.ItemSelectionStyle == ItemSelectionStyle.FullRowSelection;

@@ -386,8 +386,7 @@ namespace Infragistics.WebUI.UltraWebListbar
     	/// </summary>
 		protected override void RenderGroup(string pos, Group group)
 		{
-			int ind = 0;
-			ind = this.rp.Groups.index(group);
+			int ind = this.rp.Groups.index(group);
 			string display = "display: none;";
 			Style style;
 			string styleClass = "";
@@ -456,8 +455,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		{
 			Items items = group.Items;
 
-			int ind = 0;
-			ind = this.rp.Groups.index(group);
+			int ind = this.rp.Groups.index(group);
 
 			string display = "display:none;";
 
@@ -505,14 +503,14 @@ namespace Infragistics.WebUI.UltraWebListbar
 			string targetFrame = item.TargetFrame;
 
 			if (rp.Groups[ind].ItemSelectionStyle == ItemSelectionStyle.NotSet)
-				doNotShowSelection = (rp.UltraWebListbar.ItemSelectionStyle == ItemSelectionStyle.IconOnlySelection ? true : false);
+				doNotShowSelection = (rp.UltraWebListbar.ItemSelectionStyle == ItemSelectionStyle.IconOnlySelection);
 			else
-				doNotShowSelection = (rp.Groups[ind].ItemSelectionStyle == ItemSelectionStyle.IconOnlySelection ? true : false);
+				doNotShowSelection = (rp.Groups[ind].ItemSelectionStyle == ItemSelectionStyle.IconOnlySelection);
 
 			if(rp.Groups[ind].ItemIconStyle == ItemIconStyle.NotSet)
-				smallIcon = (rp.UltraWebListbar.ItemIconStyle == ItemIconStyle.Small ? true : false);
+				smallIcon = (rp.UltraWebListbar.ItemIconStyle == ItemIconStyle.Small);
 			else
-				smallIcon = (rp.Groups[ind].ItemIconStyle == ItemIconStyle.Small ? true : false);
+				smallIcon = (rp.Groups[ind].ItemIconStyle == ItemIconStyle.Small);
 			
 			if (item == this.rp.UltraWebListbar.SelectedItem)
 				selected = true;

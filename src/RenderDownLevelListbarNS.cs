@@ -170,9 +170,9 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 			iwl( "<table width=\"100%\" id=\"" + rp.UltraWebListbar.ID + "_" + pos + group.ID 
 				+ "\" cellpadding=0 cellspacing=0" );
-			iwl( "borderstyle=\"" + ((Infragistics.WebUI.Shared.Style)style).BorderStyle + "\" bordercolor=\""
-				+ ColorTranslator.ToHtml(((Infragistics.WebUI.Shared.Style)style).BorderColor)
-				+ "\" border=\"" + ((Infragistics.WebUI.Shared.Style)style).BorderWidth +  "\">");
+			iwl( "borderstyle=\"" + style.BorderStyle + "\" bordercolor=\""
+				+ ColorTranslator.ToHtml(style.BorderColor)
+				+ "\" border=\"" + style.BorderWidth +  "\">");
 			indent();
 
 			// Since css3 borders don't work in NS4, we must render the border separately. If we
@@ -228,14 +228,13 @@ namespace Infragistics.WebUI.UltraWebListbar
 		protected override void RenderItems( Group group )
 		{
 			Items items = group.Items;
-			int i=0;						
-			i = rp.Groups.index( group );
+			int i = rp.Groups.index( group );
 			Infragistics.WebUI.Shared.Style groupstyle = ResolveGroupStyle(group);
 
 			iwl( "<tr " + ( group.Enabled == true ? "" : "disabled" ) + " valign='top'  id=\""
 				+ rp.UltraWebListbar.ID + "_Items_" + rp.Groups.index(group) + "\">" );
 			indent();
-			iwl( "<td height=\"100%\" style=\"background:" + ColorTranslator.ToHtml(((System.Web.UI.WebControls.Style)groupstyle).BackColor) + ";\">" );
+			iwl( "<td height=\"100%\" style=\"background:" + ColorTranslator.ToHtml(groupstyle.BackColor) + ";\">" );
 			indent();
 			
 			if ( group.Template != null && group.templateGroup != null )

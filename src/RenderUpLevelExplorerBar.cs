@@ -432,8 +432,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		protected override void RenderItems( Group group )
 		{
 			Items items = group.Items;
-			int parentIndex = 0;
-			parentIndex = rp.Groups.index( group );
+			int parentIndex = rp.Groups.index( group );
 
 			string display = "display:none;";
 			if( group.Expanded == true )

@@ -413,8 +413,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		/// <param name="group">The group to be rendered</param>
 		protected override void RenderGroup(string pos, Infragistics.WebUI.UltraWebListbar.Group group)
 		{
-			int groupIndex = 0;
-			groupIndex = rp.Groups.index(group);
+			int groupIndex = rp.Groups.index(group);
 
 			string displayVisibility = "display: none;";
 
@@ -476,8 +475,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 		protected override void RenderItems( Infragistics.WebUI.UltraWebListbar.Group group)
 		{
 			Items items = group.Items;
-			int groupIndex = 0;
-			groupIndex = rp.Groups.index(group);
+			int groupIndex = rp.Groups.index(group);
 
 			string displayVisibility = "display:none;";
 			if ( rp.UltraWebListbar.SelectedGroup == groupIndex )

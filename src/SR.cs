@@ -95,7 +95,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			SR sys = GetLoader();
 			if (sys == null)
 			{
-				return (string) null;
+				return null;
 			}
 			string str = sys.resources.GetString(name, culture);
 			if ((args != null) && (args.Length > 0))

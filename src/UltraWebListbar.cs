@@ -1401,7 +1401,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 			if(this.Page != null) 
 			{
-				this.Page.RegisterRequiresRaiseEvent(this as IPostBackEventHandler);
+				this.Page.RegisterRequiresRaiseEvent(this);
 				this.Page.RegisterRequiresPostBack(this);
 				this.Page.GetPostBackEventReference(this);
 				renderer.RenderGeneralJavaScript(this.Page);
