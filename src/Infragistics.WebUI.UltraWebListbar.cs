@@ -121,13 +121,13 @@ namespace Infragistics.WebUI.UltraWebListbar
 	{
 		#region Init
 
-		#region const string initDesighTimeListbarHTML
+		#region const string initDesignTimeListbarHTML
 
 		/// <summary>
 		/// Format string for the empty-control preview; any literal brace added here would have to
 		/// be doubled for String.Format.
 		/// </summary>
-		private const string initDesighTimeListbarHTML = @"<div Style=""padding-left:5px; 
+		private const string initDesignTimeListbarHTML = @"<div Style=""padding-left:5px; 
 		overflow:auto; font-family:Tahoma;font-size:8pt;color:buttontext;
 		background-color:buttonface;border: solid 1px;
 		border-top-color:buttonhighlight;border-left-color:buttonhighlight;
@@ -558,7 +558,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 					
 			}
 			else
-				return String.Format(initDesighTimeListbarHTML, listbar.Width.ToString(), listbar.Height.ToString(), id);
+				return String.Format(initDesignTimeListbarHTML, listbar.Width.ToString(), listbar.Height.ToString(), id);
 		}
 		#endregion GetDesignTimeHTml
 

@@ -33,22 +33,22 @@ namespace Infragistics.WebUI.UltraWebListbar
 		public override void RenderGeneralJavaScript( Page page )
 		{
 			// this is used to resolve the file name if it contains a path 
-			StringBuilder gsb = new StringBuilder();
+			StringBuilder sb = new StringBuilder();
 
-			gsb.Append(" ");
-			gsb.Append(newLine);
-			gsb.Append("<script Language=\"javascript\" ");
+			sb.Append(" ");
+			sb.Append(newLine);
+			sb.Append("<script Language=\"javascript\" ");
 			
 			string fileName = this.rp.JavaScriptFileName;
 			int pos = fileName.LastIndexOf(".");
 			if (pos >= 0)
 				fileName = fileName.Substring(0, pos);
 			if (fileName != null && fileName.Length> 0)
-				gsb.Append("src=\"" + fileName + "IE4.js\"");
+				sb.Append("src=\"" + fileName + "IE4.js\"");
 			
-			gsb.Append("></script>" + Utils.newLine);
+			sb.Append("></script>" + Utils.newLine);
 
-			page.RegisterClientScriptBlock("IGListbarJS", gsb.ToString());
+			page.RegisterClientScriptBlock("IGListbarJS", sb.ToString());
 		}
         /// <summary>
         /// Used to render the Specific JavaScript that is specific to the rendering class. (This method is for handling the defalt rendering of files when a postback has not occurred

@@ -190,8 +190,7 @@ namespace Infragistics.WebUI.UltraWebListbar {
 			// The current groups are copied into oldGroups before anything is loaded. This happens
 			// even when savedState is null.
 			if (groups != null && (groups.Count > 0)) {
-				ArrayList newGr = new ArrayList(groups);
-				groups.oldGroups = newGr;
+				groups.oldGroups = new ArrayList(groups);
 			}
 			object[] savedArray = null;
 			if (savedState == null) return;

@@ -258,7 +258,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			iwl("<td Cellpadding=0 CellSpacing=0 width='" + barWidth + "' height='100%'>");		
 			indent();
 
-			Infragistics.WebUI.Shared.Style styllis = new Infragistics.WebUI.Shared.Style();
+			Infragistics.WebUI.Shared.Style groupStyle = new Infragistics.WebUI.Shared.Style();
 			iwl("<table style='width:100%;height:100%;' cellpadding=0 cellspacing=0>"); 
 			indent();
 			iwl("<tr style=\"width:100%;height:100%\">");
@@ -302,16 +302,15 @@ namespace Infragistics.WebUI.UltraWebListbar
 			iwl("<td style=\"height:100%\" >");
 			indent();
 			
-			string stylcls;
-			stylcls = this.ResolveGroupStyleClassName(rp.Groups[rp.SelectedGroup]);
-			styllis = this.ResolveGroupStyle((Group)rp.Groups[rp.SelectedGroup]);
-			if (HasCssClass(styllis))
-				stylcls = styllis.CssClass;
-			iw("<table id='" + LBarID + "_Items' " + (stylcls != null && stylcls.Length > 0 ? "class=" + stylcls : "") );
+			string groupClass = this.ResolveGroupStyleClassName(rp.Groups[rp.SelectedGroup]);
+			groupStyle = this.ResolveGroupStyle(rp.Groups[rp.SelectedGroup]);
+			if (HasCssClass(groupStyle))
+				groupClass = groupStyle.CssClass;
+			iw("<table id='" + LBarID + "_Items' " + (groupClass != null && groupClass.Length > 0 ? "class=" + groupClass : "") );
 			w(" style=\"");
-			if (HasCssClass(styllis) || (rp.UltraWebListbar.Site != null && rp.UltraWebListbar.Site.DesignMode) )
+			if (HasCssClass(groupStyle) || (rp.UltraWebListbar.Site != null && rp.UltraWebListbar.Site.DesignMode) )
 			{
-				w(this.writeStyles(styllis,"") + ";");					
+				w(this.writeStyles(groupStyle,"") + ";");					
 			}
 
 			w("height:100%;");
@@ -427,24 +426,24 @@ namespace Infragistics.WebUI.UltraWebListbar
 
 			
 			
-			Infragistics.WebUI.Shared.Style styl;
+			Infragistics.WebUI.Shared.Style buttonStyle;
 			string className="";
 
 			indent();
 
 			if ( rp.UltraWebListbar.SelectedGroup != groupIndex )
 			{
-				styl = this.ResolveGroupButtonStyle(group, StyleType.Default);
+				buttonStyle = this.ResolveGroupButtonStyle(group, StyleType.Default);
 				className = this.ResolveGroupButtonStyleClassName(groupIndex, StyleType.Default);
-				if (HasCssClass(styl))
-					className = styl.CssClass;
+				if (HasCssClass(buttonStyle))
+					className = buttonStyle.CssClass;
 			}
 			else
 			{
-				styl = this.ResolveGroupButtonStyle(group, StyleType.Selected);
+				buttonStyle = this.ResolveGroupButtonStyle(group, StyleType.Selected);
 				className = this.ResolveGroupButtonStyleClassName(groupIndex, StyleType.Selected);
-				if (HasCssClass(styl))
-					className = styl.CssClass;
+				if (HasCssClass(buttonStyle))
+					className = buttonStyle.CssClass;
 			}
 
 
@@ -452,10 +451,10 @@ namespace Infragistics.WebUI.UltraWebListbar
 			iwl(" onClick='javascript:iglbar_groupButtonClicked(event,this)'>");
 			iwl("<td id=\"" + LBarID + "_" + group.ID + "_" + pos + "\"");
 
-			if ( (rp.UltraWebListbar.Site != null && rp.UltraWebListbar.Site.DesignMode) || HasCssClass(styl) ) 
-				iwl(" style=\"" + this.writeStyles(styl,"") + "\"");
+			if ( (rp.UltraWebListbar.Site != null && rp.UltraWebListbar.Site.DesignMode) || HasCssClass(buttonStyle) ) 
+				iwl(" style=\"" + this.writeStyles(buttonStyle,"") + "\"");
 			else 
-				iwl("style=\"height:" + styl.Height + ";width:100%;\"");
+				iwl("style=\"height:" + buttonStyle.Height + ";width:100%;\"");
 
 
 			iwl(" class=" + className + " onmouseover='javascript:iglbar_groupButtonMouseOver(event,this)'");

@@ -1279,10 +1279,10 @@ namespace Infragistics.WebUI.UltraWebListbar
 				GroupCollapsed(this, new WebListbarGroupEvent(group));
 		}
         
-		protected virtual void OnItemClicked(Item item1)
+		protected virtual void OnItemClicked(Item item)
 		{
 			if(ItemClicked != null)
-				ItemClicked(this, new WebListbarItemEvent(item1));
+				ItemClicked(this, new WebListbarItemEvent(item));
 		}
 
 		protected virtual void OnGroupClicked(Group grp)
