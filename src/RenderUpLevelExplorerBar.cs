@@ -85,7 +85,7 @@ namespace Infragistics.WebUI.UltraWebListbar
 			w( (rp.UltraWebListbar.Enabled ? "true":"false") + "," );//enabled
 			w( ((rp.AllowGroupMoving == AllowGroupMoving.GroupSwapping && (rp.Browser != "Netscape" || rp.BrowserVersion != 6) ) ? "1" : "0")  + "," );//allow_group_moving
 			w( ((int)rp.HeaderClickAction).ToString() + "," );//click_action_global
-			w( (rp.Browser != "Netscape" || rp.BrowserVersion != 6 ? ((int)rp.GroupExpandEffect).ToString() : 1.ToString()) );//group_expand_effect
+			w( (rp.Browser != "Netscape" || rp.BrowserVersion != 6 ? ((int)rp.GroupExpandEffect).ToString() : ((int)ExpandEffect.None).ToString()) );//group_expand_effect
 			wl( "];" );
 		}
 
