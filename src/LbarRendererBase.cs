@@ -1158,7 +1158,6 @@ namespace Infragistics.WebUI.UltraWebListbar
             {
                 Group g = rp.Groups[ i ];
                 Style s;
-                string cs;
 
                 // item specific overrides
                 s = g.DefaultItemStyle;
@@ -1207,7 +1206,6 @@ namespace Infragistics.WebUI.UltraWebListbar
                 }
 
                 s = ResolveGroupStyle( g );
-                cs = ResolveGroupStyleClassName( g );
 
                 if ( g.HasGroupStyle() )
                 {
@@ -1224,7 +1222,6 @@ namespace Infragistics.WebUI.UltraWebListbar
                 if ( rp.ViewType == ViewType.ExplorerBar )
                 {
                     s = g.HeaderAppearance.CollapsedAppearance.Style;
-                    cs = ResolveHeaderStyleClassName( g, StyleType.Collapsed );
                    
                     // This condition must stay the same as in ResolveHeaderStyleClassName, so that
                     // every generated class name handed to markup has a rule here.
@@ -1243,7 +1240,6 @@ namespace Infragistics.WebUI.UltraWebListbar
                     }
 
                     s = g.HeaderAppearance.HoverAppearance.Style;
-                    cs = ResolveHeaderStyleClassName( g, StyleType.Hover );
 
                     if ( g.HeaderAppearance.HoverAppearance.HasStyle() || g.HeaderAppearance.ExpandedAppearance.HasStyle() )
                     {
@@ -1261,7 +1257,6 @@ namespace Infragistics.WebUI.UltraWebListbar
                     }
 
                     s = rp.Groups[i].HeaderAppearance.ExpandedAppearance.Style;
-                    cs = ResolveHeaderStyleClassName( g, StyleType.Expanded );
 
                     // The expanded rule needs the group's own expanded style, because the expanded
                     // state has nothing beneath it to merge from.
@@ -1280,7 +1275,6 @@ namespace Infragistics.WebUI.UltraWebListbar
                 else
                 {
                     s = g.ButtonSelectedStyle;
-                    cs = ResolveGroupButtonStyleClassName( i, StyleType.Selected );
 
                     // A group with only a button style still gets its own selected and hover
                     // rules, because with merging these are layered over that button style.
@@ -1300,7 +1294,6 @@ namespace Infragistics.WebUI.UltraWebListbar
                     }
 
                     s = g.ButtonHoverStyle;
-                    cs = ResolveGroupButtonStyleClassName( i, StyleType.Hover );
 
                     if ( g.HasButtonHoverStyle() || g.HasButtonStyle() )
                     {
@@ -1318,7 +1311,6 @@ namespace Infragistics.WebUI.UltraWebListbar
                      }
 
                     s = g.ButtonStyle;
-                    cs = ResolveGroupButtonStyleClassName( i, StyleType.Default );
 
                     if ( g.HasButtonStyle() && !HasCssClass( g.ButtonStyle ) )
                     {
